@@ -1,0 +1,70 @@
+using System;
+using SQLite;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+
+namespace GoalAchieverThree
+{
+	public class GoalsRepository
+	{
+		SQLiteAsyncConnection conn;
+
+		public string StatusMessage{ get; set;}
+
+		/// <summary>
+		/// Blocks until the goals table exists, so callers can query right after construction.
+		/// </summary>
+		public GoalsRepository(string dbPath) {
+			conn = new SQLiteAsyncConnection(dbPath);
+			conn.CreateTableAsync<Goal>().Wait ();
+		}
+		//add record of goals
+		public async Task AddNewGoalAsync (Goal goal) {
+			// Any failure, including a duplicate Name, is swallowed; callers see success either
+			// way.
+			try{
+				if (string.IsNullOrEmpty (goal.Name)) {
+					throw new Exception ("Valid name required");
+				}
+				var result = await conn.InsertAsync (goal).ConfigureAwait(false);
+			}
+			catch(Exception){
+			}
+		}
+
+		public Task<List<Goal>> GetAllGoalAsync(){
+			return conn.Table<Goal> ().ToListAsync ();
+		}
+
+		public Task<List<Goal>> GetGoalAsync(string name){
+			return conn.QueryAsync<Goal>("SELECT * FROM goals WHERE Name=?", name);
+		}
+
+		public Task<List<Goal>> deleteGoalAsync(string name){
+			return conn.QueryAsync<Goal>("DELETE FROM goals WHERE Name=?", name);
+		}
+
+		public Task<List<Goal>> deleteAllGoalsAsync(){
+			return conn.QueryAsync<Goal>("DELETE FROM goals");
+		}
+
+		public void updatePercent(double percent, string name){
+			// Fire-and-forget; a read right after may still see the old percent.
+			conn.QueryAsync<Goal>("UPDATE goals SET PercentOfGoal=? WHERE Name=?", percent, name);
+		}
+
+		public Task<List<Goal>> GetAllCompleteGoalAsync(){
+			return conn.QueryAsync<Goal> ("SELECT * FROM goals WHERE complete=1");
+		}
+
+		public Task<List<Goal>> GetAllUncompleteGoalAsync(){
+			// Only rows with complete exactly 0 appear on the start page.
+			return conn.QueryAsync<Goal> ("SELECT * FROM goals WHERE complete=0");
+		}
+
+		public void completeGoal(string name){
+			// Not awaited; errors are lost and ordering against later reads is not guaranteed.
+			conn.QueryAsync<Goal> ("UPDATE goals SET complete=1 WHERE Name=?", name);
+		}
+	}
+}

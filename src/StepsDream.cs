@@ -1,0 +1,20 @@
+using SQLite;
+
+namespace GoalAchieverThree
+{
+	[Table("stepsDream")]
+	public class StepsDream
+	{
+		[PrimaryKey,AutoIncrement]
+		public int Id {get;set;}
+		[MaxLength(50)]
+		public string DreamName {get;set;}
+		[MaxLength(2)]
+		public int OrderNumber {get;set;}
+		[MaxLength(250)]
+		public string Step {get;set;}
+		[MaxLength(10)]
+		public bool IsDone {get;set;}
+
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using SQLite;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+
+namespace GoalAchieverThree
+{
+	public class TimelineGoalRepository
+	{
+		SQLiteAsyncConnection conn;
+
+		public string StatusMessage{ get; set;}
+
+		/// <summary>
+		/// Blocks on table creation at startup so later calls find the table.
+		/// </summary>
+		public TimelineGoalRepository(string dbPath) {
+			conn = new SQLiteAsyncConnection(dbPath);
+			conn.CreateTableAsync<TimelineGoal>().Wait ();
+		}
+		//add record of timelineGoaltion
+		public async Task AddNewTimelineGoalAsync (TimelineGoal timelineGoal) {
+			// Only Day is checked; a row with an empty goal name is still inserted, and failures
+			// are swallowed.
+			try{
+				if (string.IsNullOrEmpty (timelineGoal.Day)) {
+					throw new Exception ("Valid name required");
+				}
+				var result = await conn.InsertAsync (timelineGoal).ConfigureAwait(false);
+			}
+			catch(Exception){
+			}
+		}
+
+		public Task<List<TimelineGoal>> GetAllTimelinesOfGoalAsync(){
+			return conn.Table<TimelineGoal> ().ToListAsync ();
+		}
+
+		public Task<List<TimelineGoal>> GetTimelineGoalAsync(string name){
+			return conn.QueryAsync<TimelineGoal>("SELECT * FROM timelineGoal WHERE GoalName=?", name);
+		}
+
+		public Task<List<TimelineGoal>> deleteAllTimelineGoalsAsync(){
+			return conn.QueryAsync<TimelineGoal>("DELETE FROM timelineGoal");
+		}
+		public Task<List<TimelineGoal>> deleteTimelineGoalAsync(string name){
+		// Removes all timeline rows of one goal by name.
+		return conn.QueryAsync<TimelineGoal>("DELETE FROM timelineGoal WHERE GoalName=?", name);
+	}
+
+	}
+}
