@@ -154,8 +154,7 @@ namespace GoalAchieverThree
 
         private async void completeButton(object sender, EventArgs e)
         {
-            // Not awaited, so the list page may open before the dream is marked complete.
-            App.DreamsRepo.completeDream(Name.Text);
+            await App.DreamsRepo.completeDream(Name.Text);
             await this.Navigation.PushModalAsync(new MyDreams());
 
         }

@@ -58,9 +58,8 @@ namespace GoalAchieverThree
 			return conn.QueryAsync<Dream> ("SELECT * FROM dreams WHERE complete=0");
 		}
 
-		public void completeDream(string name){
-			// Not awaited: the update may finish after return and its errors are lost.
-			conn.QueryAsync<Dream> ("UPDATE dreams SET complete=1 WHERE Name=?", name);
+		public Task<List<Dream>> completeDream(string name){
+			return conn.QueryAsync<Dream> ("UPDATE dreams SET complete=1 WHERE Name=?", name);
 		}
 	}
 }

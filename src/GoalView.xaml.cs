@@ -209,7 +209,7 @@ namespace GoalAchieverThree
 
         async void completeButton(object sender, EventArgs e)
         {
-            App.GoalsRepo.completeGoal(Name.Text);
+            await App.GoalsRepo.completeGoal(Name.Text);
             await Navigation.PushModalAsync(new GoalAchieverThreePage());
         }
 

@@ -62,9 +62,8 @@ namespace GoalAchieverThree
 			return conn.QueryAsync<Goal> ("SELECT * FROM goals WHERE complete=0");
 		}
 
-		public void completeGoal(string name){
-			// Not awaited; errors are lost and ordering against later reads is not guaranteed.
-			conn.QueryAsync<Goal> ("UPDATE goals SET complete=1 WHERE Name=?", name);
+		public Task<List<Goal>> completeGoal(string name){
+			return conn.QueryAsync<Goal> ("UPDATE goals SET complete=1 WHERE Name=?", name);
 		}
 	}
 }
