@@ -21,18 +21,6 @@ namespace StandInDevice
 			posted.Set ();
 		}
 
-		public override void Send (SendOrPostCallback callback, object state)
-		{
-			if (IsCurrent) {
-				callback (state);
-				return;
-			}
-			using (var done = new ManualResetEventSlim ()) {
-				Post (s => { try { callback (s); } finally { done.Set (); } }, state);
-				done.Wait ();
-			}
-		}
-
 		public override void OperationStarted ()
 		{
 			Interlocked.Increment (ref running);
