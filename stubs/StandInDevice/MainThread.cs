@@ -43,11 +43,9 @@ namespace StandInDevice
 				if (work.TryDequeue (out Action next)) {
 					next ();
 					quietRounds = 0;
-				} else if (running > 0 && !waitsForUser () || ThreadPool.PendingWorkItemCount > 0) {
-					quietRounds = 0;
-					posted.WaitOne (10);
 				} else {
-					quietRounds++;
+					bool busy = running > 0 && !waitsForUser () || ThreadPool.PendingWorkItemCount > 0;
+					quietRounds = busy ? 0 : quietRounds + 1;
 					posted.WaitOne (10);
 				}
 			}

@@ -113,10 +113,11 @@ namespace StandInDevice
 				list.NotifyRowTapped (row, list.TemplatedItems [row]);
 				return null;
 			case "swipe":
-				var swiped = visible.OfType<View> ().FirstOrDefault (v => v.GestureRecognizers.OfType<SwipeGestureRecognizer> ().Any (g => g.Direction.HasFlag (SwipeDirection.Left)));
-				if (rest != "left" || swiped == null)
+				var swiped = visible.OfType<View> ().SelectMany (v => v.GestureRecognizers.OfType<SwipeGestureRecognizer> ()
+					.Where (g => g.Direction.HasFlag (SwipeDirection.Left)).Select (g => (view: v, swipe: g))).FirstOrDefault ();
+				if (rest != "left" || swiped.swipe == null)
 					return "nothing to swipe " + rest;
-				swiped.GestureRecognizers.OfType<SwipeGestureRecognizer> ().First (g => g.Direction.HasFlag (SwipeDirection.Left)).SendSwiped (swiped, SwipeDirection.Left);
+				swiped.swipe.SendSwiped (swiped.view, SwipeDirection.Left);
 				return null;
 			case "yes":
 			case "no":
