@@ -10,7 +10,7 @@ namespace GoalAchieverThree
 		public int Id {get;set;}
 		/// <summary>
 		/// Unique means a second dream with the same name fails on insert, and the add method
-		/// swallows that.
+		/// reports that in StatusMessage.
 		/// </summary>
 		[MaxLength(250),Unique]
 		public string Name {get;set;}

@@ -113,7 +113,7 @@ namespace GoalAchieverThree
         /// Maps the tapped button to a 1-based step number (1 to 5) by comparing element Ids; stays
         /// -1 if the sender is none of the five.
         /// </summary>
-        private void doneImageButton(object sender, EventArgs e)
+        private async void doneImageButton(object sender, EventArgs e)
         {
             int btn = -1;
             if(((Button)sender).Id == doneImage1.Id)
@@ -143,12 +143,12 @@ namespace GoalAchieverThree
                 ((Button)sender).Image = "notDonebutt.png";
                 // The step is found by the dream name shown in Name.Text plus the 1-based
                 // position, not by a stored key.
-                App.StepsDreamRepo.updateIsDone(false, Name.Text, btn);
+                await App.StepsDreamRepo.updateIsDone(false, Name.Text, btn);
             }
             else
             {
                 ((Button)sender).Image = "donebutt.png";
-                App.StepsDreamRepo.updateIsDone(true, Name.Text, btn);
+                await App.StepsDreamRepo.updateIsDone(true, Name.Text, btn);
             }
         }
 

@@ -21,15 +21,17 @@ namespace GoalAchieverThree
 		}
 		//add record of dreamtion
 		public async Task AddNewDreamAsync (Dream dream) {
-			// Empty names and insert failures, such as a duplicate Name, are swallowed, so callers
-			// cannot tell whether the row was added.
+			// Empty names and insert failures, such as a duplicate Name, are caught and reported in
+			// StatusMessage.
 			try{
 				if (string.IsNullOrEmpty (dream.Name)) {
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (dream).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, dream.Name);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", dream.Name, ex.Message);
 			}
 		}
 

@@ -160,7 +160,7 @@ namespace GoalAchieverThree
 		/// Identifies which of the five done buttons raised the event by comparing element Ids; an
 		/// unmatched sender leaves the step number at -1.
 		/// </summary>
-		void doneImageButton(object sender, EventArgs e)
+		async void doneImageButton(object sender, EventArgs e)
 		{
 			int numberOfStep = -1;
 			if (((Button)sender).Id == doneImage1.Id)
@@ -192,18 +192,18 @@ namespace GoalAchieverThree
                 // Progress is the done fraction, for example 3 of 5 steps gives 0.6; with zero
                 // steps this divides by zero and yields NaN or infinity.
                 double goalPercent = (double)numberOfDoneSteps / (double)numberOfSteps;
-				App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
+				await App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
                 // Steps are looked up by the shown goal name and their 1-based position, so it
                 // relies on the repository returning steps in display order.
-                App.StepsGoalRepo.updateIsDone(false, Name.Text, numberOfStep);
+                await App.StepsGoalRepo.updateIsDone(false, Name.Text, numberOfStep);
 			}
 			else
 			{
 				((Button)sender).Image = "donebutt.png";
 				numberOfDoneSteps++;
 				double goalPercent = (double)numberOfDoneSteps / (double)numberOfSteps;
-				App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
-                App.StepsGoalRepo.updateIsDone(true, Name.Text, numberOfStep);
+				await App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
+                await App.StepsGoalRepo.updateIsDone(true, Name.Text, numberOfStep);
 			}
 		}
 

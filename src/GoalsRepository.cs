@@ -20,15 +20,16 @@ namespace GoalAchieverThree
 		}
 		//add record of goals
 		public async Task AddNewGoalAsync (Goal goal) {
-			// Any failure, including a duplicate Name, is swallowed; callers see success either
-			// way.
+			// Any failure, including a duplicate Name, is caught and reported in StatusMessage.
 			try{
 				if (string.IsNullOrEmpty (goal.Name)) {
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (goal).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, goal.Name);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", goal.Name, ex.Message);
 			}
 		}
 
@@ -48,9 +49,8 @@ namespace GoalAchieverThree
 			return conn.QueryAsync<Goal>("DELETE FROM goals");
 		}
 
-		public void updatePercent(double percent, string name){
-			// Fire-and-forget; a read right after may still see the old percent.
-			conn.QueryAsync<Goal>("UPDATE goals SET PercentOfGoal=? WHERE Name=?", percent, name);
+		public Task<List<Goal>> updatePercent(double percent, string name){
+			return conn.QueryAsync<Goal>("UPDATE goals SET PercentOfGoal=? WHERE Name=?", percent, name);
 		}
 
 		public Task<List<Goal>> GetAllCompleteGoalAsync(){

@@ -9,7 +9,7 @@ namespace GoalAchieverThree
 		[PrimaryKey,AutoIncrement]
 		public int Id {get;set;}
 		/// <summary>
-		/// Unique, so a duplicate idea is rejected and silently dropped on add.
+		/// Unique, so a duplicate idea is rejected on add, which StatusMessage reports.
 		/// </summary>
 		[MaxLength(1024),Unique]
 		public string Description {get;set;}

@@ -20,14 +20,16 @@ namespace GoalAchieverThree
 		}
 		//add record of ideas
 		public async Task AddNewIdeaAsync (Idea idea) {
-			// Empty descriptions and duplicates are dropped silently because of the catch.
+			// Empty descriptions and duplicates are not added; StatusMessage tells why.
 			try{
 				if (string.IsNullOrEmpty (idea.Description)) {
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (idea).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, idea.Description);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", idea.Description, ex.Message);
 			}
 		}
 

@@ -26,8 +26,10 @@ namespace GoalAchieverThree
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (stepsDream).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, stepsDream.Step);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", stepsDream.Step, ex.Message);
 			}
 		}
 
@@ -44,10 +46,10 @@ namespace GoalAchieverThree
 			return conn.QueryAsync<StepsDream>("DELETE FROM stepsDream");
 		}
 
-		public void updateIsDone(Boolean done, string name, int orderNumber){
-			// Fire-and-forget; the pair of dream name and order number picks the step, so
-			// duplicate order numbers are all updated.
-			conn.QueryAsync<StepsDream> ("UPDATE stepsDream SET IsDone=? WHERE DreamName=? and OrderNumber=?", done, name, orderNumber);
+		public Task<List<StepsDream>> updateIsDone(Boolean done, string name, int orderNumber){
+			// The pair of dream name and order number picks the step, so duplicate order numbers
+			// are all updated.
+			return conn.QueryAsync<StepsDream> ("UPDATE stepsDream SET IsDone=? WHERE DreamName=? and OrderNumber=?", done, name, orderNumber);
 		}
 
 		public Task<List<StepsDream>> deleteStepDreamAsync(string name){

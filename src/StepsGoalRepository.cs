@@ -20,14 +20,16 @@ namespace GoalAchieverThree
 		}
 		//add record of stepsGoaltion
 		public async Task AddNewStepGoalAsync (StepsGoal stepsGoal) {
-			// Only Step is checked; failures are swallowed and not reported.
+			// Only Step is checked; failures are reported in StatusMessage.
 			try{
 				if (string.IsNullOrEmpty (stepsGoal.Step)) {
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (stepsGoal).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, stepsGoal.Step);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", stepsGoal.Step, ex.Message);
 			}
 		}
 
@@ -40,15 +42,13 @@ namespace GoalAchieverThree
 		}
 
 
-		public void updateIsDone(Boolean done, string name, int orderNumber){
-			// Not awaited; all rows sharing name and order number change together.
-			conn.QueryAsync<StepsGoal> ("UPDATE stepsGoal SET IsDone=? WHERE GoalName=? and OrderNumber=?", done, name, orderNumber);
+		public Task<List<StepsGoal>> updateIsDone(Boolean done, string name, int orderNumber){
+			// All rows sharing name and order number change together.
+			return conn.QueryAsync<StepsGoal> ("UPDATE stepsGoal SET IsDone=? WHERE GoalName=? and OrderNumber=?", done, name, orderNumber);
 		}
 
-		public Task<List<StepsGoal>> GetNumberOfSteps(string name){
-		// count(*) does not map to StepsGoal columns, so the returned list carries no usable
-		// count.
-		return conn.QueryAsync<StepsGoal> ("SELECT count(*) FROM stepsGoal WHERE GoalName=?", name);
+		public Task<int> GetNumberOfSteps(string name){
+		return conn.ExecuteScalarAsync<int> ("SELECT count(*) FROM stepsGoal WHERE GoalName=?", name);
 	}
 
 		public Task<List<StepsGoal>> deleteAllStepsGoalAsync(){

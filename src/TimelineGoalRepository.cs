@@ -21,14 +21,16 @@ namespace GoalAchieverThree
 		//add record of timelineGoaltion
 		public async Task AddNewTimelineGoalAsync (TimelineGoal timelineGoal) {
 			// Only Day is checked; a row with an empty goal name is still inserted, and failures
-			// are swallowed.
+			// are reported in StatusMessage.
 			try{
 				if (string.IsNullOrEmpty (timelineGoal.Day)) {
 					throw new Exception ("Valid name required");
 				}
 				var result = await conn.InsertAsync (timelineGoal).ConfigureAwait(false);
+				StatusMessage = string.Format ("{0} record(s) added: {1}", result, timelineGoal.Day);
 			}
-			catch(Exception){
+			catch(Exception ex){
+				StatusMessage = string.Format ("Failed to add {0}: {1}", timelineGoal.Day, ex.Message);
 			}
 		}
 

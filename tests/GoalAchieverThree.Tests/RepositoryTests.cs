@@ -93,6 +93,17 @@ namespace GoalAchieverThree.Tests
 			Assert.Equal ("Read", Assert.Single (await timeline.GetAllTimelinesOfGoalAsync ()).GoalName);
 		}
 
+		[Fact]
+		public async Task NumberOfStepsCountsOneGoalsSteps ()
+		{
+			var steps = new StepsGoalRepository (NewDbPath ());
+			await steps.AddNewStepGoalAsync (new StepsGoal { GoalName = "Run", Step = "warm up", OrderNumber = 1 });
+			await steps.AddNewStepGoalAsync (new StepsGoal { GoalName = "Run", Step = "5 km", OrderNumber = 2 });
+			await steps.AddNewStepGoalAsync (new StepsGoal { GoalName = "Read", Step = "a book", OrderNumber = 1 });
+
+			Assert.Equal (2, await steps.GetNumberOfSteps ("Run"));
+		}
+
 		[Theory]
 		[InlineData (0, "Monday")]
 		[InlineData (5, "Saturday")]
