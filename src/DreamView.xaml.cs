@@ -9,13 +9,13 @@ namespace GoalAchieverThree
 {
     public partial class DreamView : ContentPage
     {
-        private String NameOfGoal;
+        private String NameOfDream;
         public DreamView(String Name)
         {
 
             InitializeComponent();
             Citate.Text = new Citates().getRandomCitate();
-            NameOfGoal = Name;
+            NameOfDream = Name;
             init();
         }
         /// <summary>
@@ -24,20 +24,20 @@ namespace GoalAchieverThree
         /// </summary>
         private async void init()
         {
-            ObservableCollection<Dream> Allgoals = new ObservableCollection<Dream>(await App.DreamsRepo.GetDreamAsync(NameOfGoal));
-            Dream goal = new Dream();
+            ObservableCollection<Dream> allDreams = new ObservableCollection<Dream>(await App.DreamsRepo.GetDreamAsync(NameOfDream));
+            Dream dream = new Dream();
             // If several dreams share the name, the last one returned wins; if none match, the
             // fields come from a blank Dream.
-            foreach (var v in Allgoals)
+            foreach (var v in allDreams)
             {
-                goal = v;
+                dream = v;
             }
-            Name.Text = goal.Name;
-            Description.Text = goal.Description;
-            Deadline.Text = goal.Deadline.ToString("MM/dd/yyyy");
+            Name.Text = dream.Name;
+            Description.Text = dream.Description;
+            Deadline.Text = dream.Deadline.ToString("MM/dd/yyyy");
             // Steps are shown in the order the repository returns them, so position n on screen is
             // index n-1 here; only the first five are displayed.
-            ObservableCollection<StepsDream> allDreamSteps = new ObservableCollection<StepsDream>(await App.StepsDreamRepo.GetStepDreamAsync(goal.Name));
+            ObservableCollection<StepsDream> allDreamSteps = new ObservableCollection<StepsDream>(await App.StepsDreamRepo.GetStepDreamAsync(dream.Name));
             if(1 <= allDreamSteps.Count)
             {
                 stepsGrid1.IsVisible = true;
@@ -115,26 +115,26 @@ namespace GoalAchieverThree
         /// </summary>
         private async void doneImageButton(object sender, EventArgs e)
         {
-            int btn = -1;
+            int numberOfStep = -1;
             if(((Button)sender).Id == doneImage1.Id)
             {
-                btn = 1;
+                numberOfStep = 1;
             }
             if (((Button)sender).Id == doneImage2.Id)
             {
-                btn = 2;
+                numberOfStep = 2;
             }
             if (((Button)sender).Id == doneImage3.Id)
             {
-                btn = 3;
+                numberOfStep = 3;
             }
             if (((Button)sender).Id == doneImage4.Id)
             {
-                btn = 4;
+                numberOfStep = 4;
             }
             if (((Button)sender).Id == doneImage5.Id)
             {
-                btn = 5;
+                numberOfStep = 5;
             }
             // The current image decides the new state, so the toggle relies on init having set
             // "donebutt.png" for done steps.
@@ -143,12 +143,12 @@ namespace GoalAchieverThree
                 ((Button)sender).Image = "notDonebutt.png";
                 // The step is found by the dream name shown in Name.Text plus the 1-based
                 // position, not by a stored key.
-                await App.StepsDreamRepo.updateIsDone(false, Name.Text, btn);
+                await App.StepsDreamRepo.updateIsDone(false, Name.Text, numberOfStep);
             }
             else
             {
                 ((Button)sender).Image = "donebutt.png";
-                await App.StepsDreamRepo.updateIsDone(true, Name.Text, btn);
+                await App.StepsDreamRepo.updateIsDone(true, Name.Text, numberOfStep);
             }
         }
 

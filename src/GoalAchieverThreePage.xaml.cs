@@ -86,10 +86,10 @@ namespace GoalAchieverThree
 		{
 			var listView = sender as ListView;
 			// SelectedItem may be null if the tap does not select, which would throw on Name.
-			var myGoals = listView.SelectedItem as Goal;
+			var myGoal = listView.SelectedItem as Goal;
 
 			// Goals are identified by Name, which the table keeps unique.
-			Navigation.PushModalAsync(new GoalView(myGoals.Name));
+			Navigation.PushModalAsync(new GoalView(myGoal.Name));
 		}
 
 		//deleteAll Goals

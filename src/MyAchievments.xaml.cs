@@ -19,10 +19,10 @@ namespace GoalAchieverThree
 		/// </summary>
 		async void init()
 		{
-			var goalasnyc = await App.GoalsRepo.GetAllCompleteGoalAsync();
-			var goals = new ObservableCollection<Goal>(goalasnyc);
-   			var dreamsasnyc = await App.DreamsRepo.GetAllCompleteDreamsAsync();
-			var dreams = new ObservableCollection<Dream>(dreamsasnyc);
+			var completeGoals = await App.GoalsRepo.GetAllCompleteGoalAsync();
+			var goals = new ObservableCollection<Goal>(completeGoals);
+   			var completeDreams = await App.DreamsRepo.GetAllCompleteDreamsAsync();
+			var dreams = new ObservableCollection<Dream>(completeDreams);
 			// Each threshold reached turns on its star and sets the label to the next target, so
 			// later checks override earlier text: 10 goals shows two stars and "complete 100
 			// goals".

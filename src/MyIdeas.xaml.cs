@@ -21,9 +21,9 @@ namespace GoalAchieverThree
 		/// </summary>
 		async void init()
 		{
-			List<Idea> iDs = await App.IdeasRepo.GetAllIdeasAsync ();
+			List<Idea> allIdeas = await App.IdeasRepo.GetAllIdeasAsync ();
 
-			ObservableCollection<Idea> ideas = new ObservableCollection<Idea> (iDs);
+			ObservableCollection<Idea> ideas = new ObservableCollection<Idea> (allIdeas);
 			if (  (ideas != null )&& ideas.Count != 0 && ideas[0].Description != "")
 			{
 			Description.Text = ideas [0].Description;
