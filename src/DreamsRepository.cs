@@ -19,7 +19,7 @@ namespace GoalAchieverThree
 			conn = new SQLiteAsyncConnection(dbPath);
 			conn.CreateTableAsync<Dream>().Wait ();
 		}
-		//add record of dreamtion
+		//add record of dreams
 		public async Task AddNewDreamAsync (Dream dream) {
 			// Empty names and insert failures, such as a duplicate Name, are caught and reported in
 			// StatusMessage.

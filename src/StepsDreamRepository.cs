@@ -18,7 +18,7 @@ namespace GoalAchieverThree
 			conn = new SQLiteAsyncConnection(dbPath);
 			conn.CreateTableAsync<StepsDream>().Wait ();
 		}
-		//add record of stepsDreamtion
+		//add record of dream steps
 		public async Task AddNewStepDreamAsync (StepsDream stepsDream) {
 			// Only Step is checked; an empty DreamName still inserts a row no dream can find.
 			try{

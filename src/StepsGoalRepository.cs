@@ -18,7 +18,7 @@ namespace GoalAchieverThree
 			conn = new SQLiteAsyncConnection(dbPath);
 			conn.CreateTableAsync<StepsGoal>().Wait ();
 		}
-		//add record of stepsGoaltion
+		//add record of goal steps
 		public async Task AddNewStepGoalAsync (StepsGoal stepsGoal) {
 			// Only Step is checked; failures are reported in StatusMessage.
 			try{

@@ -18,7 +18,7 @@ namespace GoalAchieverThree
 			conn = new SQLiteAsyncConnection(dbPath);
 			conn.CreateTableAsync<TimelineGoal>().Wait ();
 		}
-		//add record of timelineGoaltion
+		//add record of goal time slots
 		public async Task AddNewTimelineGoalAsync (TimelineGoal timelineGoal) {
 			// Only Day is checked; a row with an empty goal name is still inserted, and failures
 			// are reported in StatusMessage.

@@ -1,6 +1,6 @@
 namespace GoalAchieverThree
 {
-	//converte INT to day of week
+	//convert int to day of week
 	public class Week
 	{
 		/// <summary>
