@@ -10,19 +10,13 @@ namespace GoalAchieverThree
 		List<string> citates;
 
 		public Citates(){
-			String c0 = "Live your presence, dream of the future, learn by the past.";
-			String c1 = "While we are losing our time by hesitating and postponing, life is running away. - Seneca";
-			String c2 = "No pain no gain";
-			String c3 = "Be the best version of yourself";
-			String c4 = "There are thousands of ways to kill time, but no one to resurrect it. - Albert Einstein";
-			String c5 = "Life is not written, life is alive. - Josef Čapek";
 			citates = new List<string>();
-			citates.Add (c0);
-			citates.Add (c1);
-			citates.Add (c2);
-			citates.Add (c3);
-			citates.Add (c4);
-			citates.Add (c5);
+			citates.Add ("Live your presence, dream of the future, learn by the past.");
+			citates.Add ("While we are losing our time by hesitating and postponing, life is running away. - Seneca");
+			citates.Add ("No pain no gain");
+			citates.Add ("Be the best version of yourself");
+			citates.Add ("There are thousands of ways to kill time, but no one to resurrect it. - Albert Einstein");
+			citates.Add ("Life is not written, life is alive. - Josef Čapek");
 		}
 
 		/// <summary>

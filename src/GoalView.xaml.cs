@@ -191,7 +191,7 @@ namespace GoalAchieverThree
 				numberOfDoneSteps--;
                 // Progress is the done fraction, for example 3 of 5 steps gives 0.6; with zero
                 // steps this divides by zero and yields NaN or infinity.
-                double goalPercent = (double)numberOfDoneSteps / (double)numberOfSteps;
+                double goalPercent = (double)numberOfDoneSteps / numberOfSteps;
 				await App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
                 // Steps are looked up by the shown goal name and their 1-based position, so it
                 // relies on the repository returning steps in display order.
@@ -201,7 +201,7 @@ namespace GoalAchieverThree
 			{
 				((Button)sender).Image = "donebutt.png";
 				numberOfDoneSteps++;
-				double goalPercent = (double)numberOfDoneSteps / (double)numberOfSteps;
+				double goalPercent = (double)numberOfDoneSteps / numberOfSteps;
 				await App.GoalsRepo.updatePercent(goalPercent, NameOfGoal);
                 await App.StepsGoalRepo.updateIsDone(true, Name.Text, numberOfStep);
 			}
